@@ -16,6 +16,7 @@ public class spritechange : MonoBehaviour
     void Start()
     {
         spriteRenderer = GetComponent<SpriteRenderer>();
+        pm = GetComponent<PlayerMovement>();
         if(spriteRenderer.sprite == null)
         {
         spriteRenderer.sprite = spriteidle;
@@ -25,6 +26,7 @@ public class spritechange : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
+        action = pm.doing;
         // Reads the WASD keys directly rather than the movement axes, so arrow-key movement shows
         // the idle sprite.
         if(Input.GetKey(KeyCode.W) || Input.GetKey(KeyCode.A) || Input.GetKey(KeyCode.S) || Input.GetKey(KeyCode.D))
@@ -55,8 +57,7 @@ public class spritechange : MonoBehaviour
         }
         else
         {
-            // The action field is never set here, so this branch is reached only if it is assigned
-            // elsewhere.
+            // PlayerMovement reports doing for the frames of an action.
             spriteRenderer.sprite = spriteaction;
         }
     }
