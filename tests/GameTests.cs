@@ -114,7 +114,8 @@ public class GameTests
         cam.transform.position = new Vector3(0, 0, -10);
         cam.player = player;
         Run(1);
-        Assert.Equal("(3.00, 4.00, -10.00)", cam.transform.position.ToString());
+        Vector3 at = cam.transform.position;
+        Assert.Equal((3f, 4f, -10f), (at.x, at.y, at.z));
         cam.setFollowPlayer(false);
         player.transform.position = new Vector3(8, 8);
         Run(1);
