@@ -10,9 +10,12 @@ public class seeplayer : MonoBehaviour
     {
         if (other.CompareTag("Player"))
         {
+            // The line starts inside the monster's own colliders, so those are left out of it.
+            bool startIn = Physics2D.queriesStartInColliders;
+            Physics2D.queriesStartInColliders = false;
             RaycastHit2D hit = Physics2D.Linecast(gameObject.transform.position, other.transform.position);
+            Physics2D.queriesStartInColliders = startIn;
             Debug.DrawLine(gameObject.transform.position, other.transform.position);
-            // The first collider hit may be the monster's own, which would count as blocked.
             if (hit && hit.collider.gameObject.CompareTag("Player"))
             {
                  other.SendMessage("Spotted");

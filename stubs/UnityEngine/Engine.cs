@@ -172,18 +172,26 @@ namespace UnityEngine
     public static class Physics2D
     {
         /// <summary>
-        /// The nearest non-trigger collider that the segment crosses; one holding start is nearest.
+        /// Whether a query finds the colliders that hold its start point; true, as by default.
+        /// </summary>
+        public static bool queriesStartInColliders = true;
+
+        /// <summary>
+        /// The nearest collider, triggers included as by default, that the segment crosses; one
+        /// holding start is nearest.
         /// </summary>
         public static RaycastHit2D Linecast(Vector2 start, Vector2 end)
         {
             var hit = new RaycastHit2D();
             float best = float.MaxValue;
-            foreach (var b in Engine.All<BoxCollider2D>().Where(b => !b.isTrigger))
+            foreach (var b in Engine.All<BoxCollider2D>())
             {
-                float lo = 0, hi = 1;
+                float lo = 0, hi = 1, inLo = 0, inHi = 1;
                 Clip(start.x, end.x, b.transform.position.x, b.size.x, ref lo, ref hi);
                 Clip(start.y, end.y, b.transform.position.y, b.size.y, ref lo, ref hi);
-                if (lo <= hi && lo < best)
+                Clip(start.x, start.x, b.transform.position.x, b.size.x, ref inLo, ref inHi);
+                Clip(start.y, start.y, b.transform.position.y, b.size.y, ref inLo, ref inHi);
+                if (lo <= hi && lo < best && (queriesStartInColliders || inLo > inHi))
                 {
                     best = lo;
                     hit.collider = b;
