@@ -34,8 +34,7 @@ public class CameraFollowPlayer : MonoBehaviour
 
     void CamFollowPlayer()
     {
-        Vector3 temp = player.transform.position;
-        Vector3 newpos = new Vector3(temp.x, player.transform.position.y, transform.position.z);
+        Vector3 newpos = new Vector3(player.transform.position.x, player.transform.position.y, transform.position.z);
         transform.position = newpos;
     }
 }
